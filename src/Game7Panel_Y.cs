@@ -1,0 +1,87 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class Game7Panel_Y : GamePanelBase
+{
+    private Transform backgroundBack;
+    private Transform EvnetShow;
+    private Transform EventButtons;
+
+    //1.Construction
+    public override void Init(params object[] args)
+    {
+        base.Init(args);
+        panelPath = panelPath + "Game7Panel_Y";
+        panelLayer = PanelManager.PanelLayer.Panel;
+        panelYJ = PanelManager.PanelYJ.GameY;
+    }
+
+    //2.Show
+    public override void OnShowing()
+    {
+        base.OnShowing();
+        InitEvent();
+        initStates();
+        ToolShowAndHide();
+    }
+
+    private void initStates()
+    {
+        if (VarManager.GetInstance().GetUsedTools().Contains("gj3"))
+        {
+            EventButtons.GetChild(0).GetChild(0).gameObject.SetActive(true);
+            for (int i = 0; i < EvnetShow.childCount; i++)
+            {
+                EvnetShow.GetChild(i).GetComponent<DOTweenAnimation>().DOPlayForward();
+            }
+        }
+    }
+
+    private void InitEvent()
+    {
+        backgroundBack = panel.transform.GetChild(0);
+        EvnetShow = backgroundBack.Find("EventShow");
+        EventButtons = backgroundBack.Find("EventButtons");
+        Transform eventButtons = panel.transform.GetChild(0).Find("EventButtons");
+        for (int i = 0; i < eventButtons.childCount; i++)
+        {
+            GameObject obj = eventButtons.GetChild(i).gameObject;
+            EventTrigger.Get(obj).onClick = OnEventBtnClick;
+        }
+    }
+
+    private void OnEventBtnClick(GameObject obj)
+    {
+        switch (obj.name)
+        {
+            case "EventBtn_map":
+                PanelManager.instance.OpenDelayPanel<Game7Panel_J1>(string.Empty, 0.3f);
+                UIButtonPanel.SceneJ = true;
+                break;
+            case "knife":
+                UIButtonPanel.uiButtonPanel.GetToolFormScene(obj);
+                break;
+            case "EventBtn_switch":
+                if (VarManager.GetEventResult("gj3_tool"))
+                {
+                    VarManager.RemoveHint("hint10");
+                    UIButtonPanel.uiButtonPanel.RemoveTool("gj3");
+                    obj.transform.GetChild(0).gameObject.SetActive(true);
+                    for (int i = 0; i < EvnetShow.childCount; i++)
+                    {
+                        EvnetShow.GetChild(i).GetComponent<DOTweenAnimation>().DOPlayForward();
+                    }
+                }
+                else if (VarManager.GetInstance().GetUsedTools().Contains("gj3"))
+                {
+                    UIButtonPanel.uiButtonPanel.GetToolFormScene("gj3");
+                    obj.transform.GetChild(0).gameObject.SetActive(false);
+                    for (int i = 0; i < EvnetShow.childCount; i++)
+                    {
+                        EvnetShow.GetChild(i).GetComponent<DOTweenAnimation>().DOPlayBackwards();
+                    }
+                }
+                break;
+        }
+    }
+}
