@@ -51,7 +51,7 @@ public class PanelBase : MonoBehaviour
 	public virtual void OnShowing()
 	{
 		//当为默认值时加入栈
-		if(this.panelType == PanelManager.PanelType.GameType && this.panelYJ == PanelManager.PanelYJ.Default)
+		if(this.panelType == PanelManager.PanelType.GameType && this.panelYJ == PanelManager.PanelYJ.GameY)
 		{
 			PanelMemoryRight.Push(this);
 			StackPanelName.Add(this.GetType().ToString());

@@ -117,7 +117,7 @@ public class PanelManager : MonoBehaviour{
 		}
 	}
 
-	public void OpenDelayPanel<T>(string panelPath, float delay = 0f, params object[] args) where T : PanelBase 
+	public void OpenDelayPanel<T>(string panelPath = "", float delay = 0f, params object[] args) where T : PanelBase 
 	{
 		//播放进场动画
 		EnterSceneAnimation ();
@@ -127,9 +127,7 @@ public class PanelManager : MonoBehaviour{
 	IEnumerator ODP<T>(string panelPath, float delay=0f, params object[] args)where T:PanelBase
 	{
 		yield return new WaitForSeconds (delay);
-		// The delay is passed in the args slot, so it becomes args[0] and the caller's args move
-		// along by one.
-		OpenPanel<T>(panelPath, delay, args);
+		OpenPanel<T>(panelPath, args);
 	}
 	public void OpenPanel<T>( string panelPath, params object[] args)where T : PanelBase
 	{
@@ -160,7 +158,7 @@ public class PanelManager : MonoBehaviour{
 		panelPath = panelPath != string.Empty ? panelPath : panelBase.panelPath;
 		// Shows an interstitial on about 49% of new opens, because Range(0,100) gives 0 to 99 and
 		// only 51 to 99 passes. A store panel never gets one.
-		if (Random.Range(0,100) >50&&panelPath != "StorePanel")
+		if (Random.Range(0,100) >50&&name != "StorePanel")
 			ad.showInterstitial ();
 		//3、加载面板，通过Resources，加载预设
 		GameObject panelPerfabs = Resources.Load<GameObject>(panelPath);

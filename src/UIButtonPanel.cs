@@ -335,10 +335,10 @@ public class UIButtonPanel : UIPanelBase
         this.ChangeToolColor(UnityEngine.Color.white);
         //事件关闭表示道具使用完成
         this.isUsed = false;
-        //当前道具++
+        //当前道具为新拿到的道具
         maxToolNumber = VarManager.GetInstance().GetTools().Count;
-        // Moves the cursor one place forward, since the bar now shows the new item.
-        ++currentToolNumber;
+        // Puts the cursor on the new item, which the bar now shows; GetTools adds it last.
+        currentToolNumber = maxToolNumber - 1;
     }
 
     /// <summary>
@@ -370,9 +370,9 @@ public class UIButtonPanel : UIPanelBase
         this.ChangeToolColor(UnityEngine.Color.white);
         //事件关闭表示道具使用完成
         this.isUsed = false;
-        //当前道具++
+        //当前道具为新拿到的道具
         maxToolNumber = VarManager.GetInstance().GetTools().Count;
-        ++currentToolNumber;
+        currentToolNumber = maxToolNumber - 1;
     }
 
     /// <summary>

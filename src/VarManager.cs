@@ -188,10 +188,9 @@ public class VarManager
     public int BuyHint()
     {
         //获得已经存储提示的个数
-        int num = 0;
+        int num = -1;
         // Stores the first empty hint slot as "hint" + i and returns its index. If all 16 slots
-        // are filled, nothing is written and 0 is returned, the same as when slot 0 was the one
-        // just filled.
+        // are filled, nothing is written and -1 is returned.
         for (int i = 0; i < HINT_MAX_NUMBER; i++)
         {
             string str = PlayerPrefs.GetString("hint" + i);
