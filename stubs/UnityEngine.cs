@@ -54,10 +54,6 @@ namespace UnityEngine
         internal List<Component> components = new List<Component>();
         public string tag = "Untagged";
 
-        public GameObject(string name) : this(name, new Transform())
-        {
-        }
-
         internal GameObject(string name, Transform transform)
         {
             this.name = name;
@@ -334,29 +330,24 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool loop;
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            isPlaying = true;
             Console.WriteLine("[sound] play " + clip + (loop ? " (loop)" : string.Empty));
         }
 
         public void Stop()
         {
-            isPlaying = false;
             Console.WriteLine("[sound] stop " + clip);
         }
 
         public void Pause()
         {
-            isPlaying = false;
             Console.WriteLine("[sound] pause " + clip);
         }
 
         public void UnPause()
         {
-            isPlaying = true;
             Console.WriteLine("[sound] resume " + clip);
         }
     }
