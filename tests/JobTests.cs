@@ -89,9 +89,11 @@ public class JobTests
         Assert.Contains("[sound] resume bgm", output);
         Assert.Contains("[open] https://play.google.com/store/apps/details", output);
         Assert.Contains("[open] https://play.google.com/store/apps/developer", output);
+        Play.Output.GetStringBuilder().Clear();
         Play.Click("Btn_continue", 0.5f);
         Assert.True(PanelManager.UIButtonPanelObj.activeSelf);
         Play.Click("Btn_setting", 0.5f);
+        Assert.DoesNotContain("[sound] play set", Play.Output.ToString());
         Play.Click("Btn_main", 0.5f);
         Assert.True(Play.Open("MainPanel"));
         Assert.False(Play.Open("SettingPanel"));

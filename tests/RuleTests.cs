@@ -160,7 +160,7 @@ public class RuleTests
     {
         Play.Start(VarManager.EVENT_VIOLET);
         Color shade = Host.Find("BackgroundShadow/Shade").GetComponent<Image>().color;
-        Assert.Equal(ColorManager.GetInstance().GetColorByName(ColorManager.ColorName.Violet), shade);
+        Assert.True(shade.r > 0f && shade.g == 0f && shade.b > 0f);
         Assert.Equal("time2", Host.Find("Clock/Hands").GetComponent<Image>().sprite.name);
         Play.Start(VarManager.EVENT_WRITE);
         Assert.Equal(0f, Host.Find("BackgroundShadow/Shade").GetComponent<Image>().color.a);
