@@ -133,7 +133,7 @@ public class JobTests
     }
 
     [Fact]
-    public void HintsAreUsedOneByOneBrowsedAndSendToTheStoreWhenNoneAreLeft()
+    public void HintsAreUsedOneByOneBrowsedAndOpenTheStoreWhenNoneAreLeft()
     {
         Play.Enter();
         PlayerPrefs.SetInt(VarManager.REST_HINT_NUMBER, 2);
