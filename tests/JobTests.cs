@@ -247,9 +247,7 @@ public class JobTests
     [Fact]
     public void PipeGoesInThenTheDoorLeadsToGame6Once()
     {
-        Play.Enter("pipe", "hammerused");
-        Play.Click("Btn_nextscene", 1f);
-        Play.Click("Btn_nextscene", 1f);
+        Play.EnterGame3("pipe", "hammerused");
         Play.Click("Btn_tools");
         Play.Click("EventBtn_glassdoor2");
         Assert.Equal("pipe", PlayerPrefs.GetString("pipeused"));
@@ -268,9 +266,7 @@ public class JobTests
     [Fact]
     public void WaterOnTheWindowSillCanBeTakenBack()
     {
-        Play.Enter("water");
-        Play.Click("Btn_nextscene", 1f);
-        Play.Click("Btn_nextscene", 1f);
+        Play.EnterGame3("water");
         Play.Click("EventBtn_door", 1f);
         Play.Click("EventBtn_window", 1f);
         Play.Click("Btn_tools");
@@ -287,9 +283,7 @@ public class JobTests
     [Fact]
     public void TapFillsTheCupThenSmokeAndLighterLightTheBasinAndWaterPutsItOut()
     {
-        Play.Enter("cup", "writecolor");
-        Play.Click("Btn_nextscene", 1f);
-        Play.Click("Btn_nextscene", 1f);
+        Play.EnterGame3("cup", "writecolor");
         Play.Click("EventBtn_exit", 1f);
         Play.Click("Btn_lastscene", 1f);
         Play.Click("EventBtn_door", 1f);
@@ -321,9 +315,7 @@ public class JobTests
     [Fact]
     public void KeyTurnsTheVentSwitchAndTheForkFreesThePart()
     {
-        Play.Enter("key", "writecolor");
-        Play.Click("Btn_nextscene", 1f);
-        Play.Click("Btn_nextscene", 1f);
+        Play.EnterGame3("key", "writecolor");
         Play.Click("EventBtn_door", 1f);
         Play.Click("EventBtn_ventilator", 1f);
         Play.Click("switch", 0.1f);
@@ -344,9 +336,7 @@ public class JobTests
     [Fact]
     public void Game6CloseUpsAndGame7SwitchMapSchoolAndHospitalEnding()
     {
-        Play.Enter("gj3", "map", "map_e", "hammerused", "pipeused");
-        Play.Click("Btn_nextscene", 1f);
-        Play.Click("Btn_nextscene", 1f);
+        Play.EnterGame3("gj3", "map", "map_e", "hammerused", "pipeused");
         Play.Click("EventBtn_exit", 1f);
         Play.Click("Btn_lastscene", 1f);
         Play.Click("EventBtn_glassdoor2", 1f);

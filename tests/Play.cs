@@ -50,6 +50,14 @@ static class Play
         Click("Btn_start", 1.5f);
     }
 
+    /// <summary>Enters the game and goes on to Game3Panel_Y, the room with the glass door.</summary>
+    public static void EnterGame3(params string[] prefs)
+    {
+        Enter(prefs);
+        Click("Btn_nextscene", 1f);
+        Click("Btn_nextscene", 1f);
+    }
+
     /// <summary>Clicks, then runs the clock that long.</summary>
     public static void Click(string path, float wait = 0f)
     {

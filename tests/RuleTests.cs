@@ -116,9 +116,7 @@ public class RuleTests
     [Fact]
     public void GlassDoorCracksOnTheFirstTapAndBreaksOnTheSecondEvenAfterLeaving()
     {
-        Play.Enter("hammer");
-        Play.Click("Btn_nextscene", 1f);
-        Play.Click("Btn_nextscene", 1f);
+        Play.EnterGame3("hammer");
         Play.Click("glassdoor", 0.1f);
         Assert.Equal("The glass is too strong to break by hand.", Play.Tip);
         Play.Click("Btn_tools");
@@ -138,9 +136,7 @@ public class RuleTests
     [Fact]
     public void LockedActionsAnswerWithTheirTipUntilTheColourChanges()
     {
-        Play.Enter();
-        Play.Click("Btn_nextscene", 1f);
-        Play.Click("Btn_nextscene", 1f);
+        Play.EnterGame3();
         Play.Click("EventBtn_glassdoor2", 0.1f);
         Assert.Equal("A piece of the pipe is missing.", Play.Tip);
         Play.Click("EventBtn_door", 1f);
