@@ -63,8 +63,9 @@ public class Game1Panel_J1 : GamePanelBase
                 break;
             case "enegrybg":
                 Debug.Log(VarManager.GetEventResult("knife_tool"));
-                // Stops the same tool from being added twice on repeated clicks.
-                if (!VarManager.GetInstance().GetTools().Contains("enegry"))
+                // Stops the same tool from being added twice on repeated clicks, or again after it
+                // was used.
+                if (!VarManager.GetInstance().GetTools().Contains("enegry") && !VarManager.GetInstance().GetUsedTools().Contains("enegry"))
                 {
                     UIButtonPanel.uiButtonPanel.GetToolFormScene("enegry");
                     obj.transform.GetChild(0).GetComponent<Image>().sprite = ResourceManager.GetInstance().GetSpriteByName("enegrybg");

@@ -179,10 +179,11 @@ public class PanelManager : MonoBehaviour{
 		float showDelay = 0f;
 		try
 		{
-			// args[1] is the delay before OnShowed. With fewer than two args, or an unparsable
-			// value, the panel is closed at once and OnShowed never runs, but it stays in
-			// Paneldict.
-			showDelay = float.Parse(args[1].ToString());
+			// args[1], when given, is the delay before OnShowed; without it OnShowed runs at once.
+			// With an unparsable value the panel is closed at once and OnShowed never runs, but it
+			// stays in Paneldict.
+			if (args.Length > 1)
+				showDelay = float.Parse(args[1].ToString());
 		}
 		catch (System.Exception)
 		{
@@ -213,16 +214,17 @@ public class PanelManager : MonoBehaviour{
 		}
 		panel.OnClosing();
 		Paneldict.Remove(name);
-		// The single panel field holds the panel being closed. A second ClosePanel within the
-		// delay overwrites it, so only the later panel is destroyed.
-		Invoke("DelayEnd", delay);
+		// Each close waits with its own panel, so a second ClosePanel within the delay does not
+		// take the place of the first.
+		StartCoroutine(DelayEnd(panel, delay));
 	}
 	//将字典中存储的对应面板删除
-	private void DelayEnd()
+	IEnumerator DelayEnd(PanelBase panel, float delay)
 	{
+		yield return new WaitForSeconds (delay);
 		if (panel==null)
 		{
-			return;
+			yield break;
 		}
 		panel.OnClosed();
 		Destroy(panel.panel);

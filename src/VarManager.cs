@@ -309,6 +309,7 @@ public class VarManager
         if (GetInstance().GetHints().Contains(key))
         {
             GetInstance().GetHints().Remove(key);
+            GetInstance().CurrentHintMaxNum = GetInstance().GetHints().Count;
         }
     }
     /// <summary>
@@ -388,8 +389,9 @@ public class VarManager
             CurrentHintIndex--;
             Debug.Log(CurrentHintIndex);
             // Stepping back from index 0, or from the starting -1, wraps to the last hint; with 3
-            // hints, index 0 goes to 2.
-            if (CurrentHintIndex < 0)
+            // hints, index 0 goes to 2. An index left past the end by removed hints lands on the
+            // last one too.
+            if (CurrentHintIndex < 0 || CurrentHintIndex >= hints.Count)
             {
                 CurrentHintIndex = hints.Count - 1;
                 Debug.Log(hints[CurrentHintIndex]);

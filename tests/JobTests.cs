@@ -44,6 +44,12 @@ public class JobTests
         Assert.True(Play.Open("SettingPanel"));
         Play.Click("Btn_continue", 0.5f);
         Assert.False(Play.Open("SettingPanel"));
+        Play.Click("Btn_store", 0.5f);
+        Play.Click("Btn_setting", 0.5f);
+        Play.Click("StorePanel(Clone)/Buttons/Btn_exit");
+        Play.Click("Btn_continue", 0.5f);
+        Assert.Null(Host.Find("StorePanel(Clone)"));
+        Assert.Null(Host.Find("SettingPanel(Clone)"));
         Play.Click("Btn_start", 1.5f);
         Assert.DoesNotContain("train", Play.Output.ToString());
         Assert.True(PanelManager.UIButtonPanelObj.activeInHierarchy);
@@ -208,6 +214,9 @@ public class JobTests
         Assert.Equal("enegry", PlayerPrefs.GetString("enegry"));
         Assert.Equal("enegrybg", Host.Find("enegrybg/Basket").GetComponent<Image>().sprite.name);
         Assert.Equal("complete", PlayerPrefs.GetString("hint11"));
+        Play.Enter("enegryused");
+        Play.Click("enegrybg");
+        Assert.Equal(string.Empty, PlayerPrefs.GetString("enegry"));
     }
 
     [Fact]
