@@ -48,7 +48,7 @@ public class PanelManager : MonoBehaviour{
 	/// Clears the static references so a reloaded scene does not keep pointing at destroyed
 	/// objects.
 	/// </summary>
-	public static void RestVar()
+	public static void ResetVar()
 	{
 		instance = null;
 		UITextPanelText = null;
@@ -122,9 +122,9 @@ public class PanelManager : MonoBehaviour{
 		//播放进场动画
 		EnterSceneAnimation ();
 		//延迟执行
-		StartCoroutine (ODP<T> (panelPath, delay, args));
+		StartCoroutine (OpenDelay<T> (panelPath, delay, args));
 	}
-	IEnumerator ODP<T>(string panelPath, float delay=0f, params object[] args)where T:PanelBase
+	IEnumerator OpenDelay<T>(string panelPath, float delay=0f, params object[] args)where T:PanelBase
 	{
 		yield return new WaitForSeconds (delay);
 		OpenPanel<T>(panelPath, args);
@@ -277,10 +277,10 @@ public class PanelManager : MonoBehaviour{
 	}
 	public void ShowText(string content, float delay = 0)
 	{
-		StartCoroutine(DelasyShowText(content, delay));
+		StartCoroutine(DelayShowText(content, delay));
 	}
 
-	IEnumerator DelasyShowText(string content, float delay)
+	IEnumerator DelayShowText(string content, float delay)
 	{
 		yield return new WaitForSeconds(delay);
 		UITextPanelText.text = content;
@@ -293,10 +293,10 @@ public class PanelManager : MonoBehaviour{
 	}
 	public void ShowText2(string content, float delay = 0)
 	{
-		StartCoroutine(DelasyShowText2(content, delay));
+		StartCoroutine(DelayShowText2(content, delay));
 	}
 
-	IEnumerator DelasyShowText2(string content, float delay)
+	IEnumerator DelayShowText2(string content, float delay)
 	{
 		yield return new WaitForSeconds(delay);
 		UITextPanelText2.text = content;

@@ -287,7 +287,7 @@ public class VarManager
         Game3Panel_Y.clickTimes = 0;
         //重置界面的碎片
         PanelBase.ResetVar();
-        PanelManager.RestVar();
+        PanelManager.ResetVar();
         // Reads the remaining hint count and the "AD" value before DeleteAll wipes every key, then
         // writes them back, so bought hints survive a reset while progress does not.
         int hintNumber = PlayerPrefs.GetInt(REST_HINT_NUMBER);
