@@ -42,13 +42,13 @@ public class HintPanel : UIPanelBase
                 Debug.Log(VarManager.GetIntEventResult("rest_hint_number"));
                 if (VarManager.GetIntEventResult("rest_hint_number") > 0)
                 {
-                    if(VarManager.GetIntEventResult("used_hint_number")+VarManager.GetInstance().GetHints().Count >= 16)
+                    if(VarManager.GetIntEventResult("used_hint_number")+VarManager.GetInstance().GetHints().Count >= VarManager.HINT_MAX_NUMBER)
                         return;
                     int num = VarManager.GetInstance().BuyHint();
                     if (num == -1)
                     {
-                        GameObject hint6 = ResourceManager.GetInstance().GetHintObjByNmae("hint");
-                        GameObject.Instantiate(hint6, show.position, Quaternion.identity, show);
+                        GameObject hintObj = ResourceManager.GetInstance().GetHintObjByName("hint");
+                        GameObject.Instantiate(hintObj, show.position, Quaternion.identity, show);
                     }
                     else
                     {
@@ -56,8 +56,8 @@ public class HintPanel : UIPanelBase
                         {
                             Destroy(show.GetChild(i).gameObject);
                         }
-                        GameObject hint6 = ResourceManager.GetInstance().GetHintObjByNmae("hint" + num);
-                        GameObject.Instantiate(hint6, show.position, Quaternion.identity, show);
+                        GameObject hintObj = ResourceManager.GetInstance().GetHintObjByName("hint" + num);
+                        GameObject.Instantiate(hintObj, show.position, Quaternion.identity, show);
                         PlayerPrefs.SetInt("rest_hint_number", VarManager.GetIntEventResult("rest_hint_number") - 1);
                         RestNumber.text = VarManager.GetIntEventResult("rest_hint_number").ToString();
                     }
@@ -83,8 +83,8 @@ public class HintPanel : UIPanelBase
             Destroy(show.GetChild(i).gameObject);
         }
 
-        GameObject hint6 = ResourceManager.GetInstance().GetHintObjByNmae(VarManager.GetInstance().GetLastHintName());
-        GameObject obg = GameObject.Instantiate(hint6, show.position, Quaternion.identity, show);
+        GameObject hintObj = ResourceManager.GetInstance().GetHintObjByName(VarManager.GetInstance().GetLastHintName());
+        GameObject.Instantiate(hintObj, show.position, Quaternion.identity, show);
     }
 
     public void NextHint()
@@ -94,7 +94,7 @@ public class HintPanel : UIPanelBase
             Destroy(show.GetChild(i).gameObject);
         }
 
-        GameObject hint6 = ResourceManager.GetInstance().GetHintObjByNmae(VarManager.GetInstance().GetNextHintName());
-        GameObject.Instantiate(hint6, show.position, Quaternion.identity, show);
+        GameObject hintObj = ResourceManager.GetInstance().GetHintObjByName(VarManager.GetInstance().GetNextHintName());
+        GameObject.Instantiate(hintObj, show.position, Quaternion.identity, show);
     }
 }

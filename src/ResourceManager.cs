@@ -22,7 +22,7 @@ public class ResourceManager
 	public GameObject GetObjByName(string name){
 		return Resources.Load<GameObject> (name);
 	}
-	public GameObject GetHintObjByNmae(string name){
+	public GameObject GetHintObjByName(string name){
 		return GetObjByName (hintPath + name);
 	}
 }
