@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class Game7Panel_J1 : GamePanelBase
 {
     private Transform backgroundBack;
-    private Transform EvnetShow;
+    private Transform EventShow;
     private Transform EventButtons;
 
     //1.Construction
@@ -38,7 +38,7 @@ public class Game7Panel_J1 : GamePanelBase
     private void InitEvent()
     {
         backgroundBack = panel.transform.GetChild(0);
-        EvnetShow = backgroundBack.Find("EventShow");
+        EventShow = backgroundBack.Find("EventShow");
         EventButtons = backgroundBack.Find("EventButtons");
         Transform eventButtons = panel.transform.GetChild(0).Find("EventButtons");
         for (int i = 0; i < eventButtons.childCount; i++)
@@ -46,7 +46,7 @@ public class Game7Panel_J1 : GamePanelBase
             GameObject obj = eventButtons.GetChild(i).gameObject;
             EventTrigger.Get(obj).onClick = OnEventBtnClick;
         }
-        EventTrigger.Get(EvnetShow.gameObject).onClick = OnShowMap;
+        EventTrigger.Get(EventShow.gameObject).onClick = OnShowMap;
     }
 
     private void OnShowMap(GameObject obj)

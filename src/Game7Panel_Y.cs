@@ -4,7 +4,7 @@ using UnityEngine;
 public class Game7Panel_Y : GamePanelBase
 {
     private Transform backgroundBack;
-    private Transform EvnetShow;
+    private Transform EventShow;
     private Transform EventButtons;
 
     //1.Construction
@@ -30,9 +30,9 @@ public class Game7Panel_Y : GamePanelBase
         if (VarManager.GetInstance().GetUsedTools().Contains("gj3"))
         {
             EventButtons.GetChild(0).GetChild(0).gameObject.SetActive(true);
-            for (int i = 0; i < EvnetShow.childCount; i++)
+            for (int i = 0; i < EventShow.childCount; i++)
             {
-                EvnetShow.GetChild(i).GetComponent<DOTweenAnimation>().DOPlayForward();
+                EventShow.GetChild(i).GetComponent<DOTweenAnimation>().DOPlayForward();
             }
         }
     }
@@ -40,7 +40,7 @@ public class Game7Panel_Y : GamePanelBase
     private void InitEvent()
     {
         backgroundBack = panel.transform.GetChild(0);
-        EvnetShow = backgroundBack.Find("EventShow");
+        EventShow = backgroundBack.Find("EventShow");
         EventButtons = backgroundBack.Find("EventButtons");
         Transform eventButtons = panel.transform.GetChild(0).Find("EventButtons");
         for (int i = 0; i < eventButtons.childCount; i++)
@@ -67,18 +67,18 @@ public class Game7Panel_Y : GamePanelBase
                     VarManager.RemoveHint("hint10");
                     UIButtonPanel.uiButtonPanel.RemoveTool("gj3");
                     obj.transform.GetChild(0).gameObject.SetActive(true);
-                    for (int i = 0; i < EvnetShow.childCount; i++)
+                    for (int i = 0; i < EventShow.childCount; i++)
                     {
-                        EvnetShow.GetChild(i).GetComponent<DOTweenAnimation>().DOPlayForward();
+                        EventShow.GetChild(i).GetComponent<DOTweenAnimation>().DOPlayForward();
                     }
                 }
                 else if (VarManager.GetInstance().GetUsedTools().Contains("gj3"))
                 {
                     UIButtonPanel.uiButtonPanel.GetToolFormScene("gj3");
                     obj.transform.GetChild(0).gameObject.SetActive(false);
-                    for (int i = 0; i < EvnetShow.childCount; i++)
+                    for (int i = 0; i < EventShow.childCount; i++)
                     {
-                        EvnetShow.GetChild(i).GetComponent<DOTweenAnimation>().DOPlayBackwards();
+                        EventShow.GetChild(i).GetComponent<DOTweenAnimation>().DOPlayBackwards();
                     }
                 }
                 break;
