@@ -103,7 +103,7 @@ public class VarManager
     public const string EVENT_POCKET1 = "pocket1";
     public const string EVENT_ENEGRY = "enegry_e";
     public const string EVENT_MAP = "map_e";
-    public const string EVENT_lIGHT = "lighting_e";
+    public const string EVENT_LIGHT = "lighting_e";
     //工具切换
     public const string EVENT_CUPTODESK = "cuptodesk";
     public const string EVENT_CUPTOWINDOW = "cuptowindow";
