@@ -47,7 +47,7 @@ public class Game1Panel_J1 : GamePanelBase
         switch (obj.name)
         {
             case "cup":
-                UIButtonPanel.uiButtonPanel.GetToolFormScene(obj);
+                UIButtonPanel.uiButtonPanel.GetToolFromScene(obj);
                 break;
             case "enegryts":
                 //隐藏篮子中的玻璃杯,扫描
@@ -67,7 +67,7 @@ public class Game1Panel_J1 : GamePanelBase
                 // was used.
                 if (!VarManager.GetInstance().GetTools().Contains("enegry") && !VarManager.GetInstance().GetUsedTools().Contains("enegry"))
                 {
-                    UIButtonPanel.uiButtonPanel.GetToolFormScene("enegry");
+                    UIButtonPanel.uiButtonPanel.GetToolFromScene("enegry");
                     obj.transform.GetChild(0).GetComponent<Image>().sprite = ResourceManager.GetInstance().GetSpriteByName("enegrybg");
                 }
                 break;

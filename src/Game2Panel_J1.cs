@@ -77,7 +77,7 @@ public class Game2Panel_J1 : GamePanelBase
         switch (obj.name)
         {
             case "needle":
-                UIButtonPanel.uiButtonPanel.GetToolFormScene(obj);
+                UIButtonPanel.uiButtonPanel.GetToolFromScene(obj);
                 break;
             case "passward0":
                 // Each wheel cycles 0 to 9 and back to 0; reaching 8-3-2-6 needs 9, 4, 3 and 7
@@ -138,14 +138,14 @@ public class Game2Panel_J1 : GamePanelBase
                     obj.GetComponent<Image>().sprite =
                         ResourceManager.GetInstance().
                         GetSpriteByName(obj.name + 0);
-                    UIButtonPanel.uiButtonPanel.GetToolFormScene(VarManager.LIGHTER);
+                    UIButtonPanel.uiButtonPanel.GetToolFromScene(VarManager.LIGHTER);
                     PlayerPrefs.SetInt(VarManager.EVENT_POCKET0, 100);
                 }
                 else if (PlayerPrefs.GetInt(VarManager.EVENT_POCKET1) == 0)
                 {
                     obj.GetComponent<Image>().sprite = ResourceManager.GetInstance().
                         GetSpriteByName(obj.name + 1);
-                    UIButtonPanel.uiButtonPanel.GetToolFormScene(VarManager.SMOKE);
+                    UIButtonPanel.uiButtonPanel.GetToolFromScene(VarManager.SMOKE);
                     PlayerPrefs.SetInt(VarManager.EVENT_POCKET1, 100);
                 }
                 break;
@@ -155,7 +155,7 @@ public class Game2Panel_J1 : GamePanelBase
                 {
                     return;
                 }
-                UIButtonPanel.uiButtonPanel.GetToolFormScene("map");
+                UIButtonPanel.uiButtonPanel.GetToolFromScene("map");
                 PlayerPrefs.SetInt(VarManager.EVENT_MAP, 100);
                 EventButtons.Find("map").GetChild(0).gameObject.SetActive(false);
                 try

@@ -40,7 +40,7 @@ public class Game2Panel_Y : GamePanelBase
         switch (obj.name)
         {
             case "hammer":
-                UIButtonPanel.uiButtonPanel.GetToolFormScene(obj);
+                UIButtonPanel.uiButtonPanel.GetToolFromScene(obj);
                 break;
             case "event_boxleft":
                 if (onceLeft)

@@ -72,7 +72,7 @@ public class Game4Panel_J1 : GamePanelBase
         switch (obj.name)
         {
             case "key":
-                UIButtonPanel.uiButtonPanel.GetToolFormScene(obj.gameObject);
+                UIButtonPanel.uiButtonPanel.GetToolFromScene(obj.gameObject);
 
                 break;
             case "window":
@@ -121,7 +121,7 @@ public class Game4Panel_J1 : GamePanelBase
                     // Deleting the key clears the cup state, so InitStates will not restore it on
                     // the next visit.
                     PlayerPrefs.DeleteKey("cuptowindow");
-                    UIButtonPanel.uiButtonPanel.GetToolFormScene(obj.gameObject);
+                    UIButtonPanel.uiButtonPanel.GetToolFromScene(obj.gameObject);
                     ButtonTrans.Find("window").GetComponent<DOTweenAnimation>().DOPlayBackwards();
                     ShowTrans.gameObject.SetActive(false);
                 }

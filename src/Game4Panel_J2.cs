@@ -108,7 +108,7 @@ public class Game4Panel_J2 : GamePanelBase
                     //对话隐藏
                     VarManager.RemoveHint("hint6");
                     // Filling converts the cup into the water tool.
-                    UIButtonPanel.uiButtonPanel.GetToolFormScene("water");
+                    UIButtonPanel.uiButtonPanel.GetToolFromScene("water");
                     UIButtonPanel.uiButtonPanel.RemoveTool("cup");
                 }
 
@@ -157,7 +157,7 @@ public class Game4Panel_J2 : GamePanelBase
                 break;
 
             case "gj3":
-                UIButtonPanel.uiButtonPanel.GetToolFormScene(obj);
+                UIButtonPanel.uiButtonPanel.GetToolFromScene(obj);
                 break;
         }
     }

@@ -53,11 +53,11 @@ public class Game4Panel_J3:GamePanelBase
             case "screwdriver":
 
               
-                UIButtonPanel.uiButtonPanel.GetToolFormScene(obj);
+                UIButtonPanel.uiButtonPanel.GetToolFromScene(obj);
                 break;
             case "pipe":
              
-                UIButtonPanel.uiButtonPanel.GetToolFormScene(obj);
+                UIButtonPanel.uiButtonPanel.GetToolFromScene(obj);
                 break;
 
             case "switch":

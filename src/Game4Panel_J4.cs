@@ -47,14 +47,14 @@ public class Game4Panel_J4:GamePanelBase
         {
             case "gj0":
 
-                UIButtonPanel.uiButtonPanel.GetToolFormScene(obj);
+                UIButtonPanel.uiButtonPanel.GetToolFromScene(obj);
                 break;
             case "gj1" :
                 // Without the fork the ZM6 hint text is shown instead.
                 if (VarManager.GetEventResult("fork_tool"))
                 {
                     
-                    UIButtonPanel.uiButtonPanel.GetToolFormScene(obj);
+                    UIButtonPanel.uiButtonPanel.GetToolFromScene(obj);
                     VarManager.RemoveHint("hint9");
                 }
                 else

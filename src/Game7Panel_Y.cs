@@ -59,7 +59,7 @@ public class Game7Panel_Y : GamePanelBase
                 UIButtonPanel.SceneJ = true;
                 break;
             case "knife":
-                UIButtonPanel.uiButtonPanel.GetToolFormScene(obj);
+                UIButtonPanel.uiButtonPanel.GetToolFromScene(obj);
                 break;
             case "EventBtn_switch":
                 if (VarManager.GetEventResult("gj3_tool"))
@@ -74,7 +74,7 @@ public class Game7Panel_Y : GamePanelBase
                 }
                 else if (VarManager.GetInstance().GetUsedTools().Contains("gj3"))
                 {
-                    UIButtonPanel.uiButtonPanel.GetToolFormScene("gj3");
+                    UIButtonPanel.uiButtonPanel.GetToolFromScene("gj3");
                     obj.transform.GetChild(0).gameObject.SetActive(false);
                     for (int i = 0; i < EventShow.childCount; i++)
                     {

@@ -307,7 +307,7 @@ public class UIButtonPanel : UIPanelBase
     /// 点击场景中道具时的方法
     /// </summary>
     /// <param name="toolObj"></param> 道具GameObject
-    public void GetToolFormScene(GameObject toolObj)
+    public void GetToolFromScene(GameObject toolObj)
     {
         // Picking up a tool that is already held does nothing.
         if (VarManager.GetInstance().GetTools().Contains(toolObj.name))
@@ -345,7 +345,7 @@ public class UIButtonPanel : UIPanelBase
     /// 点击场景中道具时的方法重载
     /// </summary>
     /// <param name="name"></param> 道具名
-    public void GetToolFormScene(string name)
+    public void GetToolFromScene(string name)
     {
         // Same as the GameObject overload, but leaves the scene object active.
         if (VarManager.GetInstance().GetTools().Contains(name))
