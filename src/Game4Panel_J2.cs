@@ -147,8 +147,7 @@ public class Game4Panel_J2 : GamePanelBase
                     // swallowed so lighting the fire still completes.
                     try
                     {
-                        Game5Panel_Y view = transform.GetComponent<Game5Panel_Y>();
-                        view.InitStates();
+                        transform.GetComponent<Game5Panel_Y>().InitStates();
                     }
                     catch (System.Exception)
                     {

@@ -77,8 +77,7 @@ public class PanelBase : MonoBehaviour
 	
 	protected virtual void Close(float delay = 0f)
 	{
-		string name = GetType().ToString();
-		PanelManager.instance.ClosePanel(name, delay);
+		PanelManager.instance.ClosePanel(GetType().ToString(), delay);
 	}
 
 	protected void MyDebug()

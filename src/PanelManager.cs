@@ -147,7 +147,7 @@ public class PanelManager : MonoBehaviour{
             return;
 		}
 		//面板脚本的挂载
-        PanelBase panelBase = (PanelBase)canvas.AddComponent<T>();
+        PanelBase panelBase = canvas.AddComponent<T>();
 
 
         panelBase.Init(args);
@@ -169,11 +169,8 @@ public class PanelManager : MonoBehaviour{
 		// If the load failed, Instantiate receives null and throws after the error is logged.
 		panelBase.panel = Instantiate(panelPerfabs);
 		//4、把加载出来的预设设置到对应的父节点下
-		Transform panelTransform = panelBase.panel.transform;
-		PanelLayer layer = panelBase.panelLayer;
-		Transform transform2 = layerDict[layer];
 		//设置父节点
-		panelTransform.SetParent(transform2, false);//往父节点下添加，确定良好的位置关系
+		panelBase.panel.transform.SetParent(layerDict[panelBase.panelLayer], false);//往父节点下添加，确定良好的位置关系
 		//设置面板进出场动画
 		panelBase.OnShowing();
 		float showDelay = 0f;

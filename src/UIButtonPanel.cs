@@ -121,8 +121,7 @@ public class UIButtonPanel : UIPanelBase
     public override void OnButtonsClick(UnityEngine.GameObject obj)
     {
         //根据按钮名获取按钮方法
-        string btnname = obj.name;
-        switch (btnname)
+        switch (obj.name)
         {
             case "Btn_setting":
                 PanelManager.instance.OpenDelayPanel<SettingPanel>(string.Empty, 0.3f);
