@@ -161,13 +161,13 @@ public class PanelManager : MonoBehaviour{
 		if (Random.Range(0,100) >50&&name != "StorePanel")
 			ad.showInterstitial ();
 		//3、加载面板，通过Resources，加载预设
-		GameObject panelPerfabs = Resources.Load<GameObject>(panelPath);
-		if (panelPerfabs == null)
+		GameObject panelPrefab = Resources.Load<GameObject>(panelPath);
+		if (panelPrefab == null)
 		{
 			Debug.LogError (panelPath + "失败！");
 		}
 		// If the load failed, Instantiate receives null and throws after the error is logged.
-		panelBase.panel = Instantiate(panelPerfabs);
+		panelBase.panel = Instantiate(panelPrefab);
 		//4、把加载出来的预设设置到对应的父节点下
 		//设置父节点
 		panelBase.panel.transform.SetParent(layerDict[panelBase.panelLayer], false);//往父节点下添加，确定良好的位置关系
