@@ -82,6 +82,7 @@ public class Game7Panel_J1 : GamePanelBase
                 {
                     PlayerPrefs.SetInt("arrivedhos", 100);
                     PanelManager.instance.EnterSceneAnimation2();
+                    PanelManager.instance.OpenPanel<Game5Panel_Y>(string.Empty);
                     GetComponent<Game5Panel_Y>().ShowLastEnd();
                 }
                 break;

@@ -346,8 +346,6 @@ public class JobTests
     public void Game6CloseUpsAndGame7SwitchMapSchoolAndHospitalEnding()
     {
         Play.EnterGame3("gj3", "map", "map_e", "hammerused", "pipeused");
-        Play.Click("EventBtn_exit", 1f);
-        Play.Click("Btn_lastscene", 1f);
         Play.Click("EventBtn_glassdoor2", 1f);
         Play.Click("EventBtn_rice", 1f);
         DOTweenAnimation pizza = Host.Find("pizza").GetComponent<DOTweenAnimation>();
